@@ -1,0 +1,5 @@
+namespace Ixtetor.CmsKit.Public.UrlShorting;
+
+public class ShortenedUrlCacheAllArgs
+{
+}
