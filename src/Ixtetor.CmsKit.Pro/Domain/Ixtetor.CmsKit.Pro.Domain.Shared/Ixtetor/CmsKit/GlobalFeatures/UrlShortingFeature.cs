@@ -1,0 +1,5 @@
+namespace Ixtetor.CmsKit.GlobalFeatures;
+
+public class UrlShortingFeature
+{
+}
