@@ -62,11 +62,12 @@ public class CmsKitProPublicApplicationModuleTests
     [Fact]
     public async Task FindAsync_finds_exact_regex_and_not_found_entries_and_resolves_conflicts()
     {
-        var cache = Get<ShortenedUrlCacheService>(Start(services => services.Configure<UrlShortingOptions>(options =>
+        var application = Start(services => services.Configure<UrlShortingOptions>(options =>
         {
             options.RegexIgnoreCase = true;
             options.OnConflict = context => Task.FromResult(context.ShortenedUrls.Single(url => url.Target == "/ab"));
-        })));
+        }));
+        var cache = Get<ShortenedUrlCacheService>(application);
         await cache.AddManyAsync([Url("/find/exact", "/exact"), Url("^/find/a.*", "/a", true), Url("^/find/ab.*", "/ab", true)]);
         await cache.AddAsync("/find/missing", null!);
 
@@ -75,6 +76,22 @@ public class CmsKitProPublicApplicationModuleTests
         Assert.False((await cache.FindAsync("/find/missing")).Exists);
         Assert.Null(await cache.FindAsync("/find/unknown"));
         Assert.Equal("/ab", (await cache.FindAsync("/find/abc")).Target);
+
+        // Two regex sources match and one of them holds a not-found entry: the existing one is found, in either order.
+        await cache.AddManyAsync([Url("^/find/x.*", "/x", true), Url("^/find/xy.*", "/xy", true)]);
+        await cache.AddAsync("^/find/x.*", null!);
+        Assert.Equal("/xy", (await cache.FindAsync("/find/xyz")).Target);
+        await cache.AddManyAsync([Url("^/find/x.*", "/x", true)]);
+        await cache.AddAsync("^/find/xy.*", null!);
+        Assert.Equal("/x", (await cache.FindAsync("/find/xyz")).Target);
+
+        // The same, for regex sources that only the shared list of regex keys holds.
+        await cache.AddAsync("^/find/m.*", null!);
+        await Get<IDistributedCache<ShortenedUrlCacheItem, string>>(application)
+            .SetAsync("^/find/mn.*", new ShortenedUrlCacheItem { Source = "^/find/mn.*", Target = "/mn", IsRegex = true });
+        await Get<IDistributedCache<ShortenedUrlKeysCacheItem>>(application).SetAsync(
+            Get<IOptions<ShortenedUrlCacheOptions>>(application).Value.AllCacheKey, new ShortenedUrlKeysCacheItem { Keys = ["^/find/m.*", "^/find/mn.*"] });
+        Assert.Equal("/mn", (await cache.FindAsync("/find/mno")).Target);
     }
 
     [Fact]

@@ -118,7 +118,7 @@ public class ShortenedUrlCacheService : ITransientDependency
                 .Select(x => ObjectMapper.Map<ShortenedUrlCacheItem, ShortenedUrlDto>(x.Value)).ToArray();
             if (conflictItem.Length <= 1)
             {
-                return distributedCacheItemsWithValue.FirstOrDefault().Value;
+                return distributedCacheItemsWithValue.OrderByDescending(x => x.Value!.Exists).FirstOrDefault().Value;
             }
             
             var item = await UrlShortingOptions.Value.OnConflict(new ConflictUrlContext(source, conflictItem));
@@ -162,12 +162,12 @@ public class ShortenedUrlCacheService : ITransientDependency
         }
 
         var findResultKeys = cacheKeys.Keys.Where(x => RegexIsMatch(source, x)).ToArray();
-        var cacheItems = (await ShortenedUrlCache.GetManyAsync(findResultKeys)).Where(x => x.Value != null).ToArray();
+        var cacheItems = (await ShortenedUrlCache.GetManyAsync(findResultKeys)).Where(x => x.Value != null).OrderByDescending(x => x.Value!.Exists).ToArray();
 
-        if (cacheItems.Length > 1)
+        if (cacheItems.Count(x => x.Value!.Exists) > 1)
         {
             var item = await UrlShortingOptions.Value.OnConflict(new ConflictUrlContext(source, cacheItems
-                .Select(x => ObjectMapper.Map<ShortenedUrlCacheItem, ShortenedUrlDto>(x.Value)).ToArray()));
+                .Where(x => x.Value!.Exists).Select(x => ObjectMapper.Map<ShortenedUrlCacheItem, ShortenedUrlDto>(x.Value)).ToArray()));
             return ObjectMapper.Map<ShortenedUrlDto, ShortenedUrlCacheItem>(item);
         }
 
