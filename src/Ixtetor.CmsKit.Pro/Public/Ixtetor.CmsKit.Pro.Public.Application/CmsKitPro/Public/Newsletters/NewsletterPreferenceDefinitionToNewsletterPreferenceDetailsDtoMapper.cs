@@ -6,7 +6,7 @@ using Ixtetor.CmsKit.Public.Newsletters;
 namespace Ixtetor.CmsKit
 {
     [Mapper]
-    public partial class NewsletterPreferenceDefinitionToNewsletterPreferenceDetailsDtoDtoMapper : MapperBase<NewsletterPreferenceDefinition, NewsletterPreferenceDetailsDto>
+    public partial class NewsletterPreferenceDefinitionToNewsletterPreferenceDetailsDtoMapper : MapperBase<NewsletterPreferenceDefinition, NewsletterPreferenceDetailsDto>
     {
         public override partial NewsletterPreferenceDetailsDto Map(NewsletterPreferenceDefinition source);
 

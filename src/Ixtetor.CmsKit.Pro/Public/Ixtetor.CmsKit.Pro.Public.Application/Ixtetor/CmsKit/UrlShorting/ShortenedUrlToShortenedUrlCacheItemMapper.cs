@@ -6,7 +6,7 @@ using Ixtetor.CmsKit.UrlShorting;
 namespace Ixtetor.CmsKit
 {
     [Mapper]
-    public partial class ShortenedUrlToPollWithDetailsDtoMapper : MapperBase<ShortenedUrl, ShortenedUrlCacheItem>
+    public partial class ShortenedUrlToShortenedUrlCacheItemMapper : MapperBase<ShortenedUrl, ShortenedUrlCacheItem>
     {
         public override partial ShortenedUrlCacheItem Map(ShortenedUrl source);
 

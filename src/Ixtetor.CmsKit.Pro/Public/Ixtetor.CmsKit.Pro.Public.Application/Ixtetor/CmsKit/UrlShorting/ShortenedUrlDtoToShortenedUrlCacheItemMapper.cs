@@ -6,7 +6,7 @@ using Ixtetor.CmsKit.UrlShorting;
 namespace Ixtetor.CmsKit
 {
     [Mapper]
-    public partial class ShortenedUrlDtoToPollWithDetailsDtoMapper : MapperBase<ShortenedUrlDto, ShortenedUrlCacheItem>
+    public partial class ShortenedUrlDtoToShortenedUrlCacheItemMapper : MapperBase<ShortenedUrlDto, ShortenedUrlCacheItem>
     {
         public override partial ShortenedUrlCacheItem Map(ShortenedUrlDto source);
 
