@@ -11,7 +11,6 @@ using Ixtetor.Vcp.DependencyInjection;
 using Ixtetor.Vcp.ObjectMapping;
 using Microsoft.Extensions.Caching.Distributed;
 using Microsoft.Extensions.Options;
-using ShortenedUrlKeysCacheItem = Ixtetor.CmsKit.UrlShorting.ShortenedUrlKeysCacheItem;
 
 namespace Ixtetor.CmsKit.Public.UrlShorting;
 
